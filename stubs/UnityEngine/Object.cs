@@ -95,16 +95,16 @@ namespace UnityEngine
         // Itself first, then its active children.
         public T GetComponentInChildren<T>()
         {
-            T found = GetComponent<T>();
-            foreach (Transform child in transform.children.Where(c => c.gameObject.activeInHierarchy))
-                found = found != null ? found : child.gameObject.GetComponentInChildren<T>();
-            return found;
+            T own = GetComponent<T>();
+            return own != null ? own : transform.children.Where(c => c.gameObject.activeInHierarchy)
+                .Select(c => c.gameObject.GetComponentInChildren<T>()).FirstOrDefault(c => c != null);
         }
 
         internal GameObject Copy(Transform parent, Dictionary<Object, Object> copies)
         {
             var clone = new GameObject(name) { tag = tag, activeSelf = activeSelf };
             copies[this] = clone;
+            copies[transform] = clone.transform;
             clone.transform.parent = parent;
             clone.transform.localPosition = transform.localPosition;
             clone.transform.localScale = transform.localScale;
