@@ -31,7 +31,8 @@ namespace UnityEngine
             {
                 for (Type t = pair.Key.GetType(); t != typeof(Component) && t != typeof(MonoBehaviour); t = t.BaseType)
                 {
-                    foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    // A readonly field is the component's own state (the Animator's parameters), never shared.
+                    foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Where(f => !f.IsInitOnly))
                     {
                         object value = f.GetValue(pair.Key);
                         f.SetValue(pair.Value, value is Object o && copies.TryGetValue(o, out Object copy) ? copy : value);
