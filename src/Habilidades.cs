@@ -10,6 +10,7 @@ public class Habilidades : MonoBehaviour
     private Animator anim;
 
     private bool isDashing = false;  // Controle de ataque em dash
+    private bool isSuperJumping = false;  // Controle do super pulo
 
     [Header("Super Pulo")]
     public float superJumpForce = 20f;
@@ -51,13 +52,16 @@ public class Habilidades : MonoBehaviour
     // SUPER PULO
     void TrySuperJump()
     {
-        // Energy is spent before the routine starts, and nothing here refunds it.
-        if (energy.UseEnergy(1))
+        // isSuperJumping blocks a second jump during the preparation, and energy is spent only
+        // when a jump can start. Nothing here refunds it.
+        if (!isSuperJumping && energy.UseEnergy(1))
             StartCoroutine(SuperJumpRoutine());
     }
 
     IEnumerator SuperJumpRoutine()
     {
+        isSuperJumping = true;
+
         // Ends any combo, so its routine cannot zero velocity or shift the player mid-jump. It
         // also clears movementLocked.
         combat.ForceStopAttack();
@@ -79,6 +83,7 @@ public class Habilidades : MonoBehaviour
         rb.AddForce(Vector2.up * superJumpForce, ForceMode2D.Impulse);
 
         move.specialLock = false;
+        isSuperJumping = false;
     }
 
     // INVESTIDA ATAQUE

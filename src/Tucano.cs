@@ -45,6 +45,10 @@ public class Tucano : MonoBehaviour
         // The guard keeps the shared count from going negative.
         if (TucanoSpawner.currentTucanoCount > 0)
             TucanoSpawner.currentTucanoCount--;
+
+        // A routine cut short by destruction would leave the player's capsule off.
+        if (!canDealDamage && playerCollider != null)
+            playerCollider.enabled = true;
     }
 
 

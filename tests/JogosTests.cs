@@ -99,7 +99,7 @@ public class JogosTests : Cena
         Assert.Equal(1, Obj("DashHitbox").GetComponent<PlayerAtack_Hitbox>().damage);
         Assert.Equal(2, energia.currentEnergy);
 
-        Jogar("- 30", "LeftShift+W", "- 60");
+        Jogar("- 30", "LeftShift+W", "LeftShift+W", "- 60"); // o segundo, na preparação, não conta
         Assert.Equal(1, energia.currentEnergy);
         Assert.True(Player.position.y > 5.2f);
         Assert.Equal("energia1", Comp<Image>("HUDEnergia").sprite.name);
@@ -203,6 +203,14 @@ public class JogosTests : Cena
         Jogar("- 40");
         Assert.DoesNotContain(tucanos[1], Engine.objects);
         Assert.Equal(1, TucanoSpawner.currentTucanoCount);
+
+        // Destruído antes de reappearTime, o tucano ainda religa a cápsula.
+        tucanos[0].transform.position = Player.position;
+        Jogar("- 1");
+        Assert.False(capsula.enabled);
+        Object.Destroy(tucanos[0]);
+        Jogar("- 1");
+        Assert.True(capsula.enabled);
     }
 
     [Fact]
